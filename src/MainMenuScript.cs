@@ -14,6 +14,7 @@ public class MainMenuScript : MonoBehaviour {
 	}
 
     public void StartGame() {
+        LoadNextScene();
     }
 
     public void LoadNextScene() {
