@@ -98,6 +98,8 @@ public static class Program {
         Add<Text>("Stage Name", 0, 4.5f).gameObject.AddComponent<SceneLabelScript>();
         buttons = new Dictionary<string, System.Action> { ["reload"] = stage.Reload };
 
+        // Start runs in creation order, so the instantiators set their instance before the start
+        // planet spawns its first explosion.
         ExplosionInstantiatorScript explosions = Add<ExplosionInstantiatorScript>("Explosion Instantiator");
         explosions.smallExplosion = Explosion("Small Explosion", 0.3f);
         explosions.bigExplosion = Explosion("Big Explosion", 1);
