@@ -7,8 +7,8 @@ public class AudioManagerScript : MonoBehaviour {
     // Use this for initialization
     void Start() {
         instance = this;
-        // Resumes the track where the previous scene saved it; with no saved key GetFloat returns
-        // 0, so the first scene starts from the beginning.
+        // Resumes the track where the previous scene saved it; StartGame saves 0, so the first
+        // stage starts from the beginning.
         music.time = PlayerPrefs.GetFloat("time");
         music.Play();
     }

@@ -14,6 +14,8 @@ public class MainMenuScript : MonoBehaviour {
 	}
 
     public void StartGame() {
+        // A new game starts the music from the beginning, not where an earlier session saved it.
+        PlayerPrefs.SetFloat("time", 0);
         LoadNextScene();
     }
 

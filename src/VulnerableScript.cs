@@ -28,10 +28,10 @@ public class VulnerableScript : MonoBehaviour {
         currentSpeed += newForce;
 
         // Braking applies only outside every emission area, shrinking speed along its own
-        // direction by brakeFactor squared per step.
+        // direction by brakeFactor squared per step, down to a stop.
         if(waveEmitters.Count==0) {
             Vector3 directionBraking = -brakeFactor * currentSpeed.normalized;
-            currentSpeed += brakeFactor * directionBraking;
+            currentSpeed = currentSpeed.magnitude > brakeFactor * brakeFactor ? currentSpeed + brakeFactor * directionBraking : Vector3.zero;
         }
 
         // z is dropped so the body stays on the 2D plane.

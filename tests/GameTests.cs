@@ -140,6 +140,10 @@ public class GameTests {
             WaitUntil(() => body.waveEmitters.Count == 0);
             Assert.Empty(body.waveEmitters);
         }
+        VulnerableScript slow = PlayerScript.player.vul;
+        slow.currentSpeed = new Vector3(slow.brakeFactor * slow.brakeFactor / 2, 0);
+        Run("wait 0.06");
+        Assert.Equal(Vector3.zero, slow.currentSpeed);
     }
 
     [Fact]
