@@ -16,9 +16,9 @@ public class ExplosionInstantiatorScript : MonoBehaviour {
     public GameObject InstantiateExplosion(int codExplosion, Vector3 initialPosition, float radius, int numExplosions) {
         GameObject newExplosion;
         if(codExplosion == 0) {
-            newExplosion = Instantiate(smallExplosion, initialPosition, Quaternion.identity) as GameObject;
+            newExplosion = Instantiate(smallExplosion, initialPosition, Quaternion.identity);
         } else {
-            newExplosion = Instantiate(bigExplosion, initialPosition, Quaternion.identity) as GameObject;
+            newExplosion = Instantiate(bigExplosion, initialPosition, Quaternion.identity);
         }
         // Both prefabs must carry BigExplosionScript, otherwise this is null and the assignments
         // below throw.

@@ -25,7 +25,6 @@ public class WaveInstantiatorScript : MonoBehaviour {
 
     public GameObject createWave(string name, Vector3 position) {
         // An unknown name throws KeyNotFoundException.
-        GameObject newWave = Instantiate(waveDictionary[name],position,Quaternion.identity) as GameObject;
-        return newWave;
+        return Instantiate(waveDictionary[name],position,Quaternion.identity);
     }
 }
