@@ -55,14 +55,14 @@ public class GameTests {
         Run("wait 1");
         Vector3 radial = player.transform.position - planet.transform.position;
         Assert.True(player.isStable);
-        Assert.Equal(player.distance, Vector3.Distance(radial, Vector3.zero), 3);
+        Assert.Equal(player.distance, radial.magnitude, 3);
         List<GameObject> burning = planet.listExplosions.ToList();
         Assert.NotEmpty(burning);
 
         Run("click 160 300");
         Vector3 speed = player.vul.currentSpeed;
         Assert.False(player.isStable);
-        Assert.Equal(player.orbitMultiplier, Vector3.Distance(speed, Vector3.zero), 3);
+        Assert.Equal(player.orbitMultiplier, speed.magnitude, 3);
         Assert.InRange(Dot(speed.normalized, radial.normalized), -0.05f, 0.05f);
         Assert.True(radial.x * speed.y - radial.y * speed.x > 0);
         Assert.False(planet);
@@ -126,7 +126,7 @@ public class GameTests {
             VulnerableScript body = PlayerScript.player.vul;
             Vector3 speed = body.currentSpeed;
             Run("wait 0.02");
-            Assert.Equal(Vector3.Distance(speed, Vector3.zero) - body.brakeFactor * body.brakeFactor, Vector3.Distance(body.currentSpeed, Vector3.zero), 4);
+            Assert.Equal(speed.magnitude - body.brakeFactor * body.brakeFactor, body.currentSpeed.magnitude, 4);
 
             Vector3 at = body.transform.position;
             Run($"{place} {400 + 60 * (at.x + 2)} {300 + 60 * at.y}", "wait 0.04");
@@ -135,7 +135,7 @@ public class GameTests {
             Vector3 away = body.transform.position - emitter.transform.position;
             Run("wait 0.02");
             Assert.Equal(place == "click", Dot(body.currentSpeed - speed, away) < 0);
-            float reach = Vector3.Distance(away, Vector3.zero) / emitter.waveEmissionArea.GetComponent<CircleCollider2D>().radius;
+            float reach = away.magnitude / emitter.waveEmissionArea.GetComponent<CircleCollider2D>().radius;
             Assert.Equal(emitter.waveForce * reach * reach, Dot(body.currentSpeed - speed, away.normalized), 4);
             WaitUntil(() => body.waveEmitters.Count == 0);
             Assert.Empty(body.waveEmitters);
